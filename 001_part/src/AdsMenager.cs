@@ -20,7 +20,7 @@ public class AdsMenager : MonoBehaviour
     }
 
     //REVMOB
-    private void RMShowFullScreenAd()
+    public void RMShowFullScreenAd()
     {
         // XMLAdsControll.instance must be set before this runs. The flag is read on each call, so
         // turning it off stops the next ad.
@@ -35,7 +35,7 @@ public class AdsMenager : MonoBehaviour
     }
 
     //CHARTBOOST
-    private void CBShowInterstitial()
+    public void CBShowInterstitial()
     {
         // The editor check comes first, so the editor never reads the settings.
         if (!Application.isEditor && XMLAdsControll.instance.chartboostON)
