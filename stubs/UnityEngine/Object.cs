@@ -92,14 +92,14 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal List<T> GetComponents<T>() where T : Component
+		public T[] GetComponents<T>() where T : Component
 		{
 			List<T> found = new List<T>();
 			foreach (Component c in components)
 			{
 				if (!c.destroyed && c is T) found.Add((T)c);
 			}
-			return found;
+			return found.ToArray();
 		}
 
 		public T AddComponent<T>() where T : Component, new()

@@ -26,6 +26,7 @@ namespace UnityEngine
 		/// <summary>The stand-in's own: an empty scene, time 0, nothing pressed.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects.ToArray()) MarkDestroyed(go);
 			objects = new List<GameObject>();
 			coroutines = new List<Coroutine>();
 			doomed = new List<KeyValuePair<float, Object>>();
