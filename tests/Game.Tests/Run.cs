@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives Play's scene by its typed commands, as a player would, and keeps what it wrote.</summary>
+static class Run
+{
+	public static string Log = "";
+
+	/// <summary>A fresh start with seed 1 and a prefs file holding only these values.</summary>
+	public static void Start(params (string key, int value)[] prefs)
+	{
+		string file = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
+		File.WriteAllLines(file, Array.ConvertAll(prefs, p => p.key + "=" + p.value));
+		Log = "";
+		Capture(() => Session.Start(file, 1));
+	}
+
+	/// <summary>Runs the commands; returns what they wrote.</summary>
+	public static string Commands(params string[] lines)
+	{
+		return Capture(() => { foreach (string line in lines) Session.Command(line); });
+	}
+
+	/// <summary>Play, the tutorial's two taps, and the fade into the round.</summary>
+	public static void Round()
+	{
+		Commands("click BPlay", "click", "click", "wait 1.5");
+	}
+
+	static string Capture(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		Log += output.ToString();
+		return output.ToString();
+	}
+
+	public static GameObject Find(string name) { return Scene.Named(name); }
+	public static T Get<T>(string name) where T : Component { return Scene.Named(name).GetComponent<T>(); }
+	public static GlobalVariables GV { get { return Get<GlobalVariables>("GlobalVariables"); } }
+}
