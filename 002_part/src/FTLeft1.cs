@@ -786,8 +786,8 @@ public class FTLeft1: MonoBehaviour {
 		}	
 		else if (currentVehState == VehState.Wait2Sec)
 		{
-			// Waits until the VR1a car has passed x 22.5 before this third car tries to move up.
-			if(GV.VR1a.transform.position.x < 22.5f)
+			// Waits until the VL1a car has passed x 22.5 before this third car tries to move up.
+			if(GV.VL1a.transform.position.x < 22.5f)
 				CheckIfFinallyStopped24 (false);
 		}
 

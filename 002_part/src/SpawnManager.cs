@@ -136,12 +136,11 @@ public class SpawnManager : MonoBehaviour
                 WaitRandomSeconds.instance.SetGameOverFalse();
         this.currentGameState = SpawnManager.GameStats.None;
         this.center.transform.eulerAngles = Vector3.zero;
-		// Percentage and loop time are set twice; the train values are passed last, so whatever
-		// WaitRandomSeconds keeps from these calls, the train settings are the ones applied last.
+		// The car and the train speed-up loops each get their percentage and loop time.
 		WaitRandomSeconds.instance.SetPercentage(this.GV.CarsIncreasePercentage);
 		WaitRandomSeconds.instance.SetTimeLoop(this.GV.CarsIncreaseSecondsLoop);
-		WaitRandomSeconds.instance.SetPercentage(this.GV.TrainsIncreasePercentage);
-		WaitRandomSeconds.instance.SetTimeLoop(this.GV.TrainsIncreaseSecondsLoop);
+		WaitRandomSeconds.instance.SetTrainPercentage(this.GV.TrainsIncreasePercentage);
+		WaitRandomSeconds.instance.SetTrainTimeLoop(this.GV.TrainsIncreaseSecondsLoop);
 		this.boxes.SetActiveRecursively(true);
 		this.semaphors.SetActiveRecursively(true);
 		this.zoomSwipeControll.SetActiveRecursively(true);

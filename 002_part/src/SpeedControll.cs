@@ -33,7 +33,7 @@ public class SpeedControll : MonoBehaviour {
 
 
 
-void SetCarMultiplyer() {
+public void SetCarMultiplyer() {
 		
 		carSpeedMultiplyer = WaitRandomSeconds.instance.carSpeedMultiplyer;
 }

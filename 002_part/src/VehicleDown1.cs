@@ -91,7 +91,7 @@ public class VehicleDown1 : MonoBehaviour
 		transform.localPosition = new Vector3 (-5, 0.456194f, 60);
 		GetComponent<SpeedControll> ().SetFurtherPosition ();
 		GetComponent<DisableKinematic> ().EnableKin ();
-		GetComponent<SpeedControll> ().SetTrainMultiplyer ();
+		GetComponent<SpeedControll> ().SetCarMultiplyer ();
 		multi = GetComponent<SpeedControll> ().carSpeedMultiplyer;
 		// Example: a base speed of 6 with a multiplier of 1.5 gives 9, which is used for every
 		// tween until a queue stop overwrites it.

@@ -103,7 +103,7 @@ public class VehicleDown2 : MonoBehaviour {
 		GetComponent<SpeedControll>().SetFurtherPosition();
 		GetComponent<DisableKinematic>().EnableKin();
 
-		GetComponent<SpeedControll>().SetTrainMultiplyer(); 
+		GetComponent<SpeedControll>().SetCarMultiplyer(); 
 		multi = GetComponent<SpeedControll>().carSpeedMultiplyer;
 
 		speed = speed * multi;

@@ -94,7 +94,7 @@ public class VehicleLeft1 : MonoBehaviour
 		transform.localPosition = new Vector3 (65f, 0.456194f, 1.277443f);
 		GetComponent<SpeedControll> ().SetFurtherPosition ();
 		GetComponent<DisableKinematic> ().EnableKin ();
-		GetComponent<SpeedControll> ().SetTrainMultiplyer ();
+		GetComponent<SpeedControll> ().SetCarMultiplyer ();
 		multi = (GetComponent<SpeedControll> ().carSpeedMultiplyer);
 		speed = speed * multi;
 		GetComponent<SpeedControll> ().SetSpeed (speed);
@@ -1047,8 +1047,8 @@ public class VehicleLeft1 : MonoBehaviour
 			
 			}
 		} else if (currentVehState == VehState.Wait2Sec) {
-			// Polled every frame while in Wait2Sec; assumes GV.VR1a is set, or this throws.
-			if (GV.VR1a.transform.position.x < 22.5f) {
+			// Polled every frame while in Wait2Sec; assumes GV.VL1a is set, or this throws.
+			if (GV.VL1a.transform.position.x < 22.5f) {
 				CheckIfFinallyStopped24 (false);
 			}
 				

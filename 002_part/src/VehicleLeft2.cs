@@ -94,7 +94,7 @@ public class VehicleLeft2 : MonoBehaviour {
     transform.localPosition = new Vector3(65f, 0.456194f, 4.52894f);
     GetComponent<SpeedControll>().SetFurtherPosition();
     GetComponent<DisableKinematic>().EnableKin();
-    GetComponent<SpeedControll>().SetTrainMultiplyer();
+    GetComponent<SpeedControll>().SetCarMultiplyer();
     multi = GetComponent<SpeedControll>().carSpeedMultiplyer;
     speed=speed *multi;
     GetComponent<SpeedControll>().SetSpeed(speed);

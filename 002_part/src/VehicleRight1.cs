@@ -81,7 +81,7 @@ public class VehicleRight1 : MonoBehaviour {
         transform.localPosition = new Vector3(-70f, 0.456194f, -1.804955f);
         GetComponent<SpeedControll>().SetFurtherPosition();
         GetComponent<DisableKinematic>().EnableKin();
-        GetComponent<SpeedControll>().SetTrainMultiplyer();
+        GetComponent<SpeedControll>().SetCarMultiplyer();
         multi = GetComponent<SpeedControll>().carSpeedMultiplyer;
         speed = speed * multi;
         GetComponent<SpeedControll>().SetSpeed(speed);

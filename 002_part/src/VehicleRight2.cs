@@ -87,8 +87,8 @@ public class VehicleRight2 : MonoBehaviour {
 		transform.localPosition = new Vector3(-86f, 0.456194f, -4.680238f);
 		GetComponent<SpeedControll>().SetFurtherPosition();
         GetComponent<DisableKinematic>().EnableKin();
-		GetComponent<SpeedControll> ().SetTrainMultiplyer ();
-		// This is read after SetTrainMultiplyer so it picks up the value just set.
+		GetComponent<SpeedControll> ().SetCarMultiplyer ();
+		// This is read after SetCarMultiplyer so it picks up the value just set.
 		multi = GetComponent<SpeedControll> ().carSpeedMultiplyer;
 		speed = speed * multi;
 		GetComponent<SpeedControll>().SetSpeed(speed);

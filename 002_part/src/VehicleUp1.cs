@@ -55,7 +55,7 @@ public class VehicleUp1 : MonoBehaviour {
         transform.localPosition = new Vector3(8.526993f, 0.456194f, -43.73887f);
         GetComponent<SpeedControll>().SetFurtherPosition();
         GetComponent<DisableKinematic>().EnableKin();
-        GetComponent<SpeedControll>().SetTrainMultiplyer();
+        GetComponent<SpeedControll>().SetCarMultiplyer();
         multi = GetComponent<SpeedControll>().carSpeedMultiplyer;
         speed = speed * multi;
         GetComponent<SpeedControll>().SetSpeed(speed);

@@ -841,7 +841,7 @@ public class WaitRandomSeconds : MonoBehaviour {
 		MenuCamera TempFSM = GameObject.Find("MenuCamera").GetComponent<MenuCamera>();
 		// The loop never ends by itself. It is stopped by name in SetTimeLoop and RestartGame.
 		while(true){
-			score = TempFSM.AmountCars + TempFSM.AmountTrams;
+			score = GV.AmountCars + GV.AmountTrams;
 			// Above 250 combined cars and trams the loop slows to every 25 seconds and forces a 3%
 			// step, overriding the percentage set through SetPercentage.
 			if(score <= 250){
@@ -866,11 +866,11 @@ public class WaitRandomSeconds : MonoBehaviour {
 		MenuCamera TempFSM = GameObject.Find("MenuCamera").GetComponent<MenuCamera>();
 		int score = 0;
 		while(true){
-			score = TempFSM.AmountCars + TempFSM.AmountTrams;
+			score = GV.AmountCars + GV.AmountTrams;
 			if(score <= 250){
-				timeLoop = 15f;
+				TrainTimeLoop = 15f;
 			}else{
-				timeLoop = 25f;
+				TrainTimeLoop = 25f;
 				TrainPercentageIncrease = 3f;
 			}
 			yield return new WaitForSeconds(this.TrainTimeLoop);

@@ -102,16 +102,15 @@ namespace UnityEngine
 
 		internal override void Bounds(out N.Vector3 min, out N.Vector3 max)
 		{
-			min = new N.Vector3(float.MaxValue);
-			max = new N.Vector3(float.MinValue);
-			N.Vector3 half = size.N / 2;
-			for (int i = 0; i < 8; i++)
-			{
-				N.Vector3 corner = center.N + new N.Vector3((i & 1) == 0 ? -half.X : half.X, (i & 2) == 0 ? -half.Y : half.Y, (i & 4) == 0 ? -half.Z : half.Z);
-				N.Vector3 w = transform.ToWorld(corner);
-				min = N.Vector3.Min(min, w);
-				max = N.Vector3.Max(max, w);
-			}
+			N.Vector3 mid = transform.ToWorld(center.N);
+			N.Vector3 half = size.N / 2 * transform.lossyScale;
+			N.Matrix4x4 r = N.Matrix4x4.CreateFromQuaternion(transform.rotation);
+			N.Vector3 extent = new N.Vector3(
+				Math.Abs(r.M11) * half.X + Math.Abs(r.M21) * half.Y + Math.Abs(r.M31) * half.Z,
+				Math.Abs(r.M12) * half.X + Math.Abs(r.M22) * half.Y + Math.Abs(r.M32) * half.Z,
+				Math.Abs(r.M13) * half.X + Math.Abs(r.M23) * half.Y + Math.Abs(r.M33) * half.Z);
+			min = mid - extent;
+			max = mid + extent;
 		}
 	}
 

@@ -165,7 +165,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			object result = Scene.Call(this, methodName, value == null ? new object[0] : new object[] { value });
+			object result = Scene.Call(this, methodName, value == null ? Array.Empty<object>() : new object[] { value });
 			return result is IEnumerator ? Scene.StartCoroutine(this, (IEnumerator)result, methodName) : null;
 		}
 

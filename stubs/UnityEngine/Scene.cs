@@ -17,7 +17,7 @@ namespace UnityEngine
 		static List<KeyValuePair<float, Object>> doomed = new List<KeyValuePair<float, Object>>();
 		static List<Action> later = new List<Action>();
 		static HashSet<long> touching = new HashSet<long>();
-		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static bool loaded;
 
 		/// <summary>The stand-in's own: exceptions thrown by scripts so far (each is also printed).</summary>
@@ -69,11 +69,8 @@ namespace UnityEngine
 
 		static MethodInfo Method(Type type, string name, int args)
 		{
-			Dictionary<string, MethodInfo> byName;
-			if (!methods.TryGetValue(type, out byName)) methods[type] = byName = new Dictionary<string, MethodInfo>();
-			string key = name + "/" + args;
 			MethodInfo m;
-			if (byName.TryGetValue(key, out m)) return m;
+			if (methods.TryGetValue((type, name, args), out m)) return m;
 			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
 				foreach (MethodInfo candidate in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -81,7 +78,7 @@ namespace UnityEngine
 					if (candidate.Name == name && candidate.GetParameters().Length == args) { m = candidate; break; }
 				}
 			}
-			return byName[key] = m;
+			return methods[(type, name, args)] = m;
 		}
 
 		static void Report(MonoBehaviour target, Exception e)
@@ -105,7 +102,7 @@ namespace UnityEngine
 		static void Message(MonoBehaviour target, string name, object arg)
 		{
 			MethodInfo m = Method(target.GetType(), name, 1);
-			object[] args = m != null && arg != null ? new object[] { arg } : new object[0];
+			object[] args = m != null && arg != null ? new object[] { arg } : Array.Empty<object>();
 			if (args.Length == 0) m = Method(target.GetType(), name, 0);
 			if (m == null) return;
 			object result;
@@ -393,7 +390,8 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour mb in ActiveScripts())
+			List<MonoBehaviour> scripts = ActiveScripts();
+			foreach (MonoBehaviour mb in scripts)
 			{
 				if (!mb.started && Running(mb))
 				{
@@ -406,12 +404,12 @@ namespace UnityEngine
 			foreach (Action a in due) a();
 			if (Input.GetMouseButtonDown(0)) MouseDown();
 			Physics3D();
-			foreach (MonoBehaviour mb in ActiveScripts())
+			foreach (MonoBehaviour mb in scripts)
 			{
 				if (mb.started && Running(mb)) Message(mb, "Update", null);
 			}
 			RunCoroutines();
-			foreach (MonoBehaviour mb in ActiveScripts())
+			foreach (MonoBehaviour mb in scripts)
 			{
 				if (mb.started && Running(mb)) Message(mb, "OnGUI", null);
 			}

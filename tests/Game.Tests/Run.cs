@@ -30,6 +30,21 @@ static class Run
 		Commands("click BPlay", "click", "click", "wait 1.5");
 	}
 
+	/// <summary>Runs frames until the condition holds, at most that many seconds; false if it never did.</summary>
+	public static bool Until(Func<bool> condition, float seconds)
+	{
+		bool met = condition();
+		Capture(() =>
+		{
+			for (int frames = (int)(seconds / Time.frameStep); frames > 0 && !met; frames--)
+			{
+				Scene.Step();
+				met = condition();
+			}
+		});
+		return met;
+	}
+
 	static string Capture(Action action)
 	{
 		TextWriter console = Console.Out;
