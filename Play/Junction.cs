@@ -303,7 +303,8 @@ public static class Junction
 		Button("ConnectFB", main.transform, -6f, -4f);
 		Text("LikeUs", main.transform, 6f, -4f);
 
-		GameObject board = Make("Leaderboard", view, 0f, 0f, 5f);
+		// The leaderboard stands beside the main buttons: moving them aside brings it into view.
+		GameObject board = Make("Leaderboard", main.transform, -100f, 0f, 0f);
 		for (int i = 1; i <= 10; i++) Text("HS" + i, board.transform, 0f, 9f - 1.5f * i);
 		Button("BHSback", board.transform, 0f, -8f);
 

@@ -46,8 +46,8 @@ public class GameCenter : MonoBehaviour {
 		
 		string[] locaLscores = new string[0];
 
-		// LoadScores returns through a callback that may fire after the loop below, so that loop
-		// can still see the empty array. At most the first ten scores are kept.
+		// LoadScores returns through a callback, so the texts are filled there, once the scores have
+		// arrived. At most the first ten scores are kept.
 		Social.LoadScores ("HighScore", scores => {
 			
 			if (scores.Length > 0) {
@@ -73,18 +73,16 @@ public class GameCenter : MonoBehaviour {
 				
 			}
 			
-			
+			for( int s = 0; s < locaLscores.Length; s++){
+				// Needs text objects HS1 to HS10 in the scene.
+				GameObject.Find ("HS" + (s + 1).ToString ()).GetComponent<TextMesh> ().text = "" + (s + 1) + " - " + locaLscores[s] + "";
+			}
 			
 		});
 
 		// Moving MainButtons off screen by 100 units reveals the leaderboard; CloseLeaderboards
 		// moves them back.
 		GameObject.Find("MainButtons").transform.localPosition = new Vector3(100,0,0);
-		
-		for( int s = 0; s < locaLscores.Length; s++){
-			// Needs text objects HS1 to HS10 in the scene.
-			GameObject.Find ("HS" + (s + 1).ToString ()).GetComponent<TextMesh> ().text = "" + (s + 1) + " - " + locaLscores[s] + "";
-		}
 		
 	}
 	
