@@ -241,8 +241,10 @@ public static class Junction
 		EdgeLight("FTEdgeDown2", -8.5f, 40f);
 		EdgeLight("FTEdgeLeft1", 40f, 1.3f);
 		EdgeLight("FTEdgeLeft2", 40f, 4.5f);
-		EdgeLight("FTEdgeRight1", -40f, -1.8f);
-		EdgeLight("FTEdgeRight2", -40f, -4.7f);
+		// CreateFireTruck flashes FTEdgeRight2 before the FTR1 truck and FTEdgeRight1 before FTR2,
+		// so each stands where that truck comes in.
+		EdgeLight("FTEdgeRight1", -40f, -4.5f);
+		EdgeLight("FTEdgeRight2", -40f, -1.2f);
 
 		GameObject wave = Make("Wave", null, 302.1349f, 3.230042f, -249.7839f);
 		wave.tag = "Water";

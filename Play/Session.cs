@@ -95,6 +95,12 @@ public static class Session
 		Console.WriteLine("  " + owner + "renderer " + (r.enabled ? "on" : "off") + ", materials:" + mats);
 	}
 
+	static void ShowLight(string owner, GameObject go)
+	{
+		Light light = go.light;
+		if (light != null) Console.WriteLine("  " + owner + "light " + (light.enabled && go.activeInHierarchy ? "on" : "off"));
+	}
+
 	static void Show(string name)
 	{
 		GameObject go = name == null ? null : Scene.Named(name);
@@ -111,6 +117,7 @@ public static class Session
 		{
 			GameObject child = go.transform.GetChild(i).gameObject;
 			ShowRenderer(child.name + " ", child.renderer);
+			ShowLight(child.name + " ", child);
 		}
 		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
 		{
@@ -121,7 +128,6 @@ public static class Session
 			}
 			if (values != "") Console.WriteLine("  " + script.GetType().Name + ":" + values);
 		}
-		Light light = go.light;
-		if (light != null) Console.WriteLine("  light " + (light.enabled && go.activeInHierarchy ? "on" : "off"));
+		ShowLight("", go);
 	}
 }
