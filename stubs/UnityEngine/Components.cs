@@ -63,7 +63,13 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic;
+		bool kinematic;
+		/// <summary>A body made kinematic stops; it moves again only by a velocity set later.</summary>
+		public bool isKinematic
+		{
+			get { return kinematic; }
+			set { kinematic = value; if (value) velocity = Vector3.zero; }
+		}
 		public bool useGravity = true;
 		public RigidbodyConstraints constraints;
 		public Vector3 velocity;
