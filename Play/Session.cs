@@ -129,5 +129,7 @@ public static class Session
 			if (values != "") Console.WriteLine("  " + script.GetType().Name + ":" + values);
 		}
 		ShowLight("", go);
+		AudioSource sound = go.audio;
+		if (sound != null) Console.WriteLine("  sound " + (sound.isPlaying ? "playing" : "stopped") + ", volume " + sound.volume.ToString(CultureInfo.InvariantCulture));
 	}
 }

@@ -11,9 +11,8 @@ public class FacebookOpen : MonoBehaviour {
 			PlayerPrefs.SetInt("GatheredPoints", gatheredPoint + 500);
 			PlayerPrefs.SetInt("500FBPoints", 1);
 			GameObject.Find("LikeUs").SetActive(true);
-			// The displayed score adds 500 to an already incremented total, so it shows 500 more
-			// than the stored value.
-			AudioListenerControll.instance.SetScoreFont(PlayerPrefs.GetInt("GatheredPoints") + 500);
+			// Shows the stored total, which already holds the 500.
+			AudioListenerControll.instance.SetScoreFont(PlayerPrefs.GetInt("GatheredPoints"));
 		}
 		
 		print ("click");

@@ -198,9 +198,8 @@ public class MenuCamera : MonoBehaviour
 			int former = PlayerPrefs.GetInt("GatheredPoints");
 			PlayerPrefs.SetInt("GatheredPoints",former+500);
 			PlayerPrefs.SetInt("500FBPoints",1);
-			// Passes the stored total plus another 500, so the displayed score is 500 above what
-			// was saved.
-			AudioListenerControll.instance.SetScoreFont(PlayerPrefs.GetInt("GatheredPoints")+500);
+			// Shows the stored total, which already holds the 500.
+			AudioListenerControll.instance.SetScoreFont(PlayerPrefs.GetInt("GatheredPoints"));
 		}
 		Debug.Log("after add 500");
 		Application.OpenURL("fb://page/123456789012345");

@@ -12,11 +12,18 @@ static class Run
 	/// <summary>A fresh start with seed 1 and a prefs file holding only these values.</summary>
 	public static void Start(params (string key, int value)[] prefs)
 	{
-		string file = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
-		File.WriteAllLines(file, Array.ConvertAll(prefs, p => p.key + "=" + p.value));
-		Log = "";
-		Capture(() => Session.Start(file, 1));
+		File.WriteAllLines(PrefsFile, Array.ConvertAll(prefs, p => p.key + "=" + p.value));
+		Restart();
 	}
+
+	/// <summary>A later start, with the prefs stored so far.</summary>
+	public static void Restart()
+	{
+		Log = "";
+		Capture(() => Session.Start(PrefsFile, 1));
+	}
+
+	static readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
 
 	/// <summary>Runs the commands; returns what they wrote.</summary>
 	public static string Commands(params string[] lines)
