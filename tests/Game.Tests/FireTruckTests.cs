@@ -25,7 +25,9 @@ public class FireTruckTests
 		Run.Commands("wait 2");
 		Assert.True(Run.Find(truck).transform.FindChild("fire truck").FindChild("FireRedL").light.enabled || Run.Find(truck).transform.FindChild("fire truck").FindChild("FireRedR").light.enabled);
 		Assert.True(Run.Find(truck).audio.isPlaying && Run.Find(truck).audio.volume > 0f);
+		int cars = Run.GV.AmountCars;
 		Assert.True(Run.Until(() => !flag(), 40f));
+		Assert.True(Run.GV.AmountCars > cars);
 		bool[] before = "abcdef".Select(c => Run.Find(pool + c).activeSelf).ToArray();
 		Assert.True(Run.Until(() => Enumerable.Range(0, 6).Any(i => !before[i] && Run.Find(pool + "abcdef"[i]).activeSelf), 6f));
 		Assert.True(Run.Until(() => !Run.Find(truck).activeSelf, 12f));
