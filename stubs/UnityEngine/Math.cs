@@ -66,7 +66,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
 	}
 
 	public struct ContactPoint

@@ -27,12 +27,10 @@ namespace UnityEngine
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		/// <summary>Copies a GameObject (or the GameObject of a component) with its children and components.</summary>
+		/// <summary>Copies a GameObject with its children and components.</summary>
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = Scene.Clone(source);
-			return original is GameObject ? (Object)copy : copy.GetComponent(original.GetType());
+			return Scene.Clone((GameObject)original);
 		}
 
 		/// <summary>Removed at the end of the frame, or t seconds of game time later.</summary>

@@ -143,7 +143,6 @@ namespace UnityEngine
 				{
 					best = d;
 					hitInfo.collider = c;
-					hitInfo.point = Vector3.From(ray.origin.N + ray.direction.N * d);
 				}
 			}
 			return hitInfo.collider != null;
