@@ -360,6 +360,7 @@ public static class Junction
 		GameObject cars = Make("CarsText", count.transform, 9f, -8f, 22f);
 		cars.AddComponent<TextMesh>();
 		cars.AddComponent<TextMeshRefresh>();
+		cars.AddComponent<CarText>();
 		for (int i = 0; i < 4; i++)
 		{
 			Digit("TramsDigit" + i, count.transform, -8f + i, -10f);

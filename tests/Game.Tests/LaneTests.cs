@@ -45,6 +45,9 @@ public class LaneTests
 			HashSet<string> left = Leaving(lanes, 30f);
 			Assert.Equal(lanes.Length, left.Count);
 			Assert.True(Run.GV.AmountCars >= lanes.Length);
+			string cars = Run.GV.AmountCars.ToString();
+			Assert.Equal(cars, Run.Get<TextMesh>("CarsText").text);
+			Assert.Equal(cars[^1..], Run.Find("CarsDigit" + (cars.Length - 1)).renderer.material.name);
 			foreach (string lane in lanes) Assert.Contains("abcdef", c => Run.Find(lane + c).activeSelf);
 			Assert.Equal(0, Scene.exceptions);
 		}
