@@ -20,10 +20,10 @@ public static class Session
 
 	public static void Wait(float seconds)
 	{
-		for (int frames = (int)Math.Round(seconds / Time.frameStep); frames > 0; frames--) Scene.Step();
+		for (int frames = (int)Math.Round(seconds / Time.frameStep); frames > 0 && !Application.quitting; frames--) Scene.Step();
 	}
 
-	/// <summary>Runs one command; false when the session should end.</summary>
+	/// <summary>Runs one command; false when the session should end (quit, or the game called Application.Quit).</summary>
 	public static bool Command(string line)
 	{
 		string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -49,14 +49,18 @@ public static class Session
 			case "show":
 				Show(arg);
 				break;
+			case "answer":
+				if (EtceteraAndroidManager.openButtons == null) Console.WriteLine("No alert is open");
+				else if (!EtceteraAndroidManager.PressButton(arg)) Console.WriteLine("The alert has no button " + arg);
+				break;
 			case "prefs":
 				foreach (var kv in PlayerPrefs.All) Console.WriteLine(kv.Key + "=" + kv.Value);
 				break;
 			default:
-				Console.WriteLine("Unknown command: " + words[0] + " (click NAME, click, key K, wait SECONDS, show NAME, prefs, quit)");
+				Console.WriteLine("Unknown command: " + words[0] + " (click NAME, click, key K, wait SECONDS, show NAME, answer BUTTON, prefs, quit)");
 				break;
 		}
-		return true;
+		return !Application.quitting;
 	}
 
 	/// <summary>Mouse button 0 down for one frame where a camera sees the object, or on an empty spot.</summary>

@@ -65,6 +65,8 @@ public class MenuCamera : MonoBehaviour
 		maincamera=camera;
 		
 		GV=GameObject.Find("GlobalVariables").GetComponent<GlobalVariables>();
+		// The quit alert's Yes ends the game; No, and the shop alerts' Close, only close the alert.
+		EtceteraAndroidManager.alertButtonClickedEvent += button => { if(button=="Yes") Application.Quit(); };
 		
 		
 		

@@ -40,6 +40,7 @@ namespace UnityEngine
 			GUI.color = Color.white;
 			Input.Clear();
 			Social.Clear();
+			Application.quitting = false;
 		}
 
 		/// <summary>The stand-in's own: loads the built scene: Awake, then OnEnable, on each script of each active object.</summary>

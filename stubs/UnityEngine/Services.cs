@@ -173,6 +173,9 @@ namespace UnityEngine
 		public static bool isEditor { get { return false; } }
 		/// <summary>Writes the URL; no browser is opened.</summary>
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
+		public static void Quit() { quitting = true; }
+		/// <summary>The stand-in's own: Quit was called; the start ends the session after this frame.</summary>
+		public static bool quitting;
 	}
 
 	/// <summary>Sends nothing.</summary>

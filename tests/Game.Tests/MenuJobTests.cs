@@ -121,6 +121,10 @@ public class LinkTests
 	{
 		Run.Start();
 		Assert.Contains("Alert: Quit | Are you sure you want to quit? | [Yes] [No]", Run.Commands("click BQuit"));
+		Assert.True(Session.Command("answer No"));
+		Assert.True(Run.Find("MainButtons").activeInHierarchy);
+		Run.Commands("click BQuit");
+		Assert.False(Session.Command("answer Yes"));
 	}
 }
 
