@@ -20,7 +20,7 @@ public static class Session
 
 	public static void Wait(float seconds)
 	{
-		for (int frames = (int)Math.Round(seconds / Time.frameStep); frames > 0 && !Application.quitting; frames--) Scene.Step();
+		for (int frames = (int)Math.Round(seconds / Time.frameStep); frames > 0; frames--) Scene.Step();
 	}
 
 	/// <summary>Runs one command; false when the session should end (quit, or the game called Application.Quit).</summary>
