@@ -11,6 +11,7 @@ public static class Session
 	public static void Start(string prefsFile, int? seed)
 	{
 		Scene.Reset();
+		Facebook.Clear();
 		PlayerPrefs.FilePath = prefsFile;
 		if (seed.HasValue) UnityEngine.Random.seed = seed.Value;
 		Junction.Build();

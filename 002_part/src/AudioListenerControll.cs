@@ -28,6 +28,10 @@ public class AudioListenerControll : MonoBehaviour {
 	IEnumerator HideButtonIfAlreadyLoggedIn() {
 		while (true){
 			yield return new WaitForSeconds(2);	
+			if(Facebook.signedIn && GameObject.Find("ConnectFB") != null) {
+				GameObject.Find("ConnectFB").SetActive(false);
+				yield break;
+			}
 		}
 	}
 	
@@ -108,7 +112,7 @@ public class AudioListenerControll : MonoBehaviour {
 	}
 	
 	public void FBShareSCore() {
-		
+		Facebook.PostScore(GV.AmountCars + GV.AmountTrams, completionHandler);
 	}
 	
 	private void completionHandler(bool result) {
@@ -125,14 +129,14 @@ public class AudioListenerControll : MonoBehaviour {
 	
 	public void FBConnect2() {
 		Debug.Log("FBConnect");
-		
+		Facebook.SignIn();
 		
 		StartCoroutine("ChangePermissions");
 	}
 	
 	IEnumerator ChangePermissions() {
 		yield return new WaitForSeconds(5);
-		
+		Facebook.AskPermissions(new string[]{Facebook.Publish}, completionHandler);
 		
 		yield return new WaitForSeconds(5);
 		

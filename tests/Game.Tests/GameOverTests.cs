@@ -52,6 +52,25 @@ public class GameOverTests
 		Assert.DoesNotContain("RevMob", Run.Log);
 	}
 
+	[Fact]
+	public void ShareScorePostsTheRoundsScoreOnlyAfterConnectFB()
+	{
+		Run.Start();
+		Run.Round();
+		Crash();
+		Assert.Contains("posting score result: False", Run.Commands("wait 3.6", "click ShareScore"));
+		Run.Commands("click GameOverCollider", "wait 2", "click ConnectFB", "wait 11");
+		Assert.False(Run.Find("ConnectFB").activeSelf);
+		Run.Round();
+		Crash();
+		string shared = Run.Commands("wait 3.6", "click ShareScore");
+		Assert.Contains("posted score " + (Run.GV.AmountCars + Run.GV.AmountTrams) + "\n", shared.Replace("\r", ""));
+		Assert.Contains("posting score result: True", shared);
+		Run.Commands("click GameOverCollider", "wait 2.1");
+		Assert.False(Run.Find("ConnectFB").activeSelf);
+		Assert.Equal(0, Scene.exceptions);
+	}
+
 	/// <summary>Two cars of the Up1 lane, both moving bodies, the second driven into the first.</summary>
 	static SpeedControll[] Touching(string first, string second, Vector3 at)
 	{
