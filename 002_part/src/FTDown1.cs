@@ -69,6 +69,10 @@ public class FTDown1 : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
+		// The truck is reused, so its flags are reset before any move starts.
+		crashB = false;
+		decreaseBool = false;
+		MovingTo2ndBool = false;
 		GetComponent<SpeedControll>().FTFadeIn();
 		GetComponent<SpeedControll>().createdNextToFalse();
 
@@ -443,11 +447,11 @@ public class FTDown1 : MonoBehaviour
 		stoppedOnce = true;
 
 		GetComponent<SpeedControll>().PlayHornOnQueue();
+		// Takes the queue speed first, as the 2nd place does, so SpeedControll gets the speed
+		// the car moves off at.
+		speed = GV.vd1speed;
 		GetComponent<SpeedControll>().SetSpeed(speed);
 		GV.VehDown1RedLightCount ++;
-		// Speed is replaced after SetSpeed has used the old value, so SpeedControll keeps this
-		// car's own speed.
-		speed = GV.vd1speed;
 	}
 	/// <summary>
 	/// Despite the name, the limit checked is z 22, the 2nd-place mark.

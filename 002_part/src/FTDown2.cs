@@ -60,6 +60,10 @@ public class FTDown2 : MonoBehaviour {
 	/// the car restarts from the entry path.
 	/// </summary>
 	void OnEnable () {
+		// The truck is reused, so its flags are reset before any move starts.
+		crashB = false;
+		decreaseBool = false;
+		MovingTo2ndBool = false;
 		this.GetComponent<SpeedControll>().FTFadeIn();
 		this.GetComponent<SpeedControll>().createdNextToFalse();
 		speed=Random.Range(5.0f,6.0f);
@@ -260,11 +264,11 @@ public class FTDown2 : MonoBehaviour {
 		currentVehState=VehState.OnRedLightStopped3rd;
 		stoppedOnce=true;
 		this.GetComponent<SpeedControll>().PlayHornOnQueue();
+		// Takes the queue speed first, as the 2nd place does, so SpeedControll gets the speed
+		// the car moves off at.
+		speed=GV.vd2speed;
 		this.GetComponent<SpeedControll>().SetSpeed(speed);
 		GV.VehDown2RedLightCount++;
-		// speed is set after SetSpeed here, so SpeedControll receives the old speed while later
-		// moves use the shared one.
-		speed=GV.vd2speed;
 	}
 	
 	public void CheckIfFinallyStopped20(){

@@ -58,6 +58,10 @@ public class FTLeft1: MonoBehaviour {
 		iTween.StopByName (gameObject.name);
 	}
 	void OnEnable(){
+		// The truck is reused, so its flags are reset before any move starts.
+		crashB = false;
+		decreaseBool = false;
+		MovingTo2ndBool = false;
 		GetComponent<SpeedControll> ().FTFadeIn();
 		GetComponent<SpeedControll> ().createdNextToFalse ();
 
@@ -295,11 +299,11 @@ public class FTLeft1: MonoBehaviour {
 		currentVehState = VehState.OnRedLightStopped3rd;
 		stoppedOnce = true;
 		GetComponent<SpeedControll>().PlayHornOnQueue();
+		// Takes the queue speed first, as the 2nd place does, so SpeedControll gets the speed
+		// the car moves off at.
+		speed = GV.vl1speed;
 		GetComponent<SpeedControll>().SetSpeed(speed);
 		GV.VehLeft1RedLightCount++;
-		// The speed is handed to SpeedControll before it is overwritten, so SpeedControll keeps
-		// the old value and the new one is used from the next move on.
-		speed = GV.vl1speed;
 	}
 	public void CheckIfFinallyStopped20()
 	{

@@ -68,6 +68,10 @@ public class FTLeft2 : MonoBehaviour {
 
 	void OnEnable () {
 
+		// The truck is reused, so its flags are reset before any move starts.
+		crashB = false;
+		decreaseBool = false;
+		MovingTo2ndBool = false;
 		GetComponent<SpeedControll> ().FTFadeIn();
 
 		GetComponent<SpeedControll> ().createdNextToFalse ();
@@ -397,8 +401,7 @@ public class FTLeft2 : MonoBehaviour {
 		GetComponent<SpeedControll>().PlayHornOnQueue();
 		
 		
-		// speed is taken from vl2speed here before SetSpeed is called. In OnRedLightStopped3rd the
-		// order is reversed, so SetSpeed there receives the old speed.
+		// speed is taken from vl2speed here before SetSpeed is called, as in OnRedLightStopped3rd.
 		speed = GV.vl2speed;
 		
 		GetComponent<SpeedControll>().SetSpeed(speed);
@@ -422,11 +425,11 @@ public class FTLeft2 : MonoBehaviour {
 
 		GetComponent<SpeedControll>().PlayHornOnQueue();
 		
+		speed = GV.vl2speed;
 		GetComponent<SpeedControll>().SetSpeed(speed);
 		
 		GV.VehLeft2RedLightCount ++;
 		
-		speed = GV.vl2speed;
 		
 		
 	}

@@ -64,6 +64,10 @@ public class FTRight1 : MonoBehaviour {
   }
 
   void OnEnable() {
+    // The truck is reused, so its flags are reset before any move starts.
+    crashB = false;
+    decreaseBool = false;
+    MovingTo2ndBool = false;
     GetComponent<SpeedControll>().FTFadeIn();
     GetComponent<SpeedControll>().createdNextToFalse();
     // Each car gets a random speed in the range 5 to 6 so cars spread out.
@@ -294,12 +298,11 @@ public class FTRight1 : MonoBehaviour {
     currentVehState = VehState.OnRedLightStopped3rd;
     stoppedOnce = true;
     GetComponent<SpeedControll>().PlayHornOnQueue();
-    GetComponent<SpeedControll>().SetSpeed(speed);
-
-    // The current speed is applied before it is replaced by the queue speed, so the new value only
-    // takes effect on the next move.
-    GV.VehRight2RedLightCount++;
+    // Takes the queue speed first, as the 2nd place does, so SpeedControll gets the speed
+    // the car moves off at.
     speed = GV.vr2speed;
+    GetComponent<SpeedControll>().SetSpeed(speed);
+    GV.VehRight2RedLightCount++;
   }
 
   // 2nd
@@ -634,7 +637,7 @@ public class FTRight1 : MonoBehaviour {
   /// </summary>
   private void ContinueFromStop2() {
     if (crashB) { return; }
-    GetComponent<SpeedControll>().WaitRandomSecondVeh1LeftF();
+    GetComponent<SpeedControll>().WaitRandomSecondVeh2RightF();
 
     currentVehState = VehState.ContinueFromStop2;
     BreakeiTween();

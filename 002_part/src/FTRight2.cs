@@ -41,6 +41,10 @@ public class FTRight2 : MonoBehaviour {
 
     void OnEnable () {
 
+		// The truck is reused, so its flags are reset before any move starts.
+		crashB = false;
+		decreaseBool = false;
+		MovingTo2ndBool = false;
 		GetComponent<SpeedControll> ().FTFadeIn();
 		GetComponent<SpeedControll> ().createdNextToFalse ();
 		// Each car gets its own speed between 5 and 6 so the cars in a lane don't move in
@@ -311,11 +315,11 @@ public class FTRight2 : MonoBehaviour {
         currentVehState = VehState.OnRedLightStopped3rd;
 		stoppedOnce = true;
 		GetComponent<SpeedControll> ().PlayHornOnQueue ();
+		// Takes the queue speed first, as the 2nd place does, so SpeedControll gets the speed
+		// the car moves off at.
+		speed = GV.vr1speed;
 		GetComponent<SpeedControll> ().SetSpeed (speed);
 		GV.VehRight1RedLightCount++;
-		// speed is changed only after SetSpeed has been called, so SpeedControll still gets the
-		// car's own speed here and the shared GV.vr1speed applies only to later tweens.
-		speed = GV.vr1speed;
 	}
 
 	public void CheckIfFinallyStopped20(){

@@ -64,6 +64,10 @@ public class FTUp1 : MonoBehaviour {
     void OnEnable()
     {
 
+        // The truck is reused, so its flags are reset before any move starts.
+        crashB = false;
+        decreaseBool = false;
+        MovingTo2ndBool = false;
         GetComponent<SpeedControll>().FTFadeIn();
         GetComponent<SpeedControll>().createdNextToFalse();
         // Float Random.Range includes both ends, so each car gets its own speed between 5 and 6
@@ -341,9 +345,9 @@ public class FTUp1 : MonoBehaviour {
         currentVehState = VehState.OnRedLightStopped3rd;
         stoppedOnce = true;
         GetComponent<SpeedControll>().PlayHornOnQueue();
+        speed = GV.v1speed;
         GetComponent<SpeedControll>().SetSpeed(speed);
         GV.VehUp1RedLightCount++;
-        speed = GV.v1speed;
     }
 
     public void CheckIfFinallyStopped20()

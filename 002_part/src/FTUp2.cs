@@ -53,6 +53,10 @@ public class FTUp2 : MonoBehaviour {
 	}
 
 	void OnEnable(){
+		// The truck is reused, so its flags are reset before any move starts.
+		crashB = false;
+		decreaseBool = false;
+		MovingTo2ndBool = false;
 		GetComponent<SpeedControll>().FTFadeIn();
 		GetComponent<SpeedControll>().createdNextToFalse();
 		// Each spawn gets its own random speed in [5, 6). OnRedLightStopped1st copies it into
@@ -330,11 +334,11 @@ public class FTUp2 : MonoBehaviour {
 
 		stoppedOnce=true;
 		GetComponent<SpeedControll>().PlayHornOnQueue();
+		// Takes the queue speed first, as the 2nd place does, so SpeedControll gets the speed
+		// the car moves off at.
+		speed = GV.v2speed;
 		GetComponent<SpeedControll>().SetSpeed(speed);
 		GV.VehUp2RedLightCount+=1;
-		// Note: the speed is assigned after SetSpeed here, unlike in OnRedLightStopped2nd, so
-		// SpeedControll receives the value from before this line.
-		speed = GV.v2speed;
 	}
 
 
@@ -583,8 +587,7 @@ public class FTUp2 : MonoBehaviour {
 	private void DecreaseSpeed()
 	{
 		if(crashB==true)return;
-		// Never cleared in this class, so CheckBeforeSemaforAmount is blocked for the rest of this
-		// vehicle's life.
+		// Cleared only in OnEnable, so CheckBeforeSemaforAmount is blocked until the truck is reused.
 		decreaseBool =true;
 		BreakeiTween();
 		currentVehState=FTUp2.VehState.DecreaseSpeed;
@@ -792,8 +795,8 @@ public class FTUp2 : MonoBehaviour {
 		crashB = true;
 		BreakeiTween();
 		GetComponent<DisableKinematic>().EnableKin();
-		// This passes "UP1" while DestroyF passes "UP2".
-		GetComponent<SpeedControll>().DisableTruck("UP1");
+		// The "UP2" tag names this lane, as in DestroyF.
+		GetComponent<SpeedControll>().DisableTruck("UP2");
 	}
 
 

@@ -382,11 +382,11 @@ public class VehicleDown1 : MonoBehaviour
 		currentVehState = VehState.OnRedLightStopped3rd;
 		stoppedOnce = true;
 		GetComponent<SpeedControll> ().PlayHornOnQueue ();
-		// The speed is applied before it is replaced with the queue speed, so SpeedControll
-		// receives the car's own speed rather than vd1speed.
+		// Takes the queue speed first, as the 2nd place does, so SpeedControll gets the speed
+		// the car moves off at.
+		speed = GV.vd1speed;
 		GetComponent<SpeedControll> ().SetSpeed (speed);
 		GV.VehDown1RedLightCount++;
-		speed = GV.vd1speed;
 	}
 
 	public void CheckIfFinallyStopped20 ()

@@ -415,10 +415,10 @@ public class VehicleDown2 : MonoBehaviour {
 		stoppedOnce = true;
 
 		GetComponent<SpeedControll>().PlayHornOnQueue();
+		speed = GV.vd2speed;
 		GetComponent<SpeedControll>().SetSpeed(speed);
 		GV.VehDown2RedLightCount++;
 
-		speed = GV.vd2speed;
 
 	}
 

@@ -432,11 +432,11 @@ public class VehicleLeft1 : MonoBehaviour
 		currentVehState = VehState.OnRedLightStopped3rd;
 		stoppedOnce = true;
 		GetComponent<SpeedControll> ().PlayHornOnQueue ();
+		// Takes the queue speed first, as the 2nd place does, so SpeedControll gets the speed
+		// the car moves off at.
+		speed = GV.vl1speed;
 		GetComponent<SpeedControll> ().SetSpeed (speed);
 		GV.VehLeft1RedLightCount++;
-		// Here speed is passed to SetSpeed before it is replaced with the shared value, so
-		// SpeedControll gets this car's own speed.
-		speed = GV.vl1speed;
 
 	}
 

@@ -340,9 +340,9 @@ public class VehicleLeft2 : MonoBehaviour {
     currentVehState = VehState.OnRedLightStopped3rd;
     stoppedOnce = true;
     GetComponent<SpeedControll>().PlayHornOnQueue();
+    speed = GV.vl2speed;
     GetComponent<SpeedControll>().SetSpeed(speed);
     GV.VehLeft2RedLightCount++;
-    speed = GV.vl2speed;
   }
 
   public void CheckIfFinallyStopped20(){

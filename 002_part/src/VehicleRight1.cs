@@ -331,14 +331,14 @@ public class VehicleRight1 : MonoBehaviour {
     void OnRedLightStopped3rd() {
         if (crashB) return;
 
-        // Unlike the first and second stops, this stop requests no new car. The component speed is
-        // set from this car's own speed before speed takes the lane value.
+        // Unlike the first and second stops, this stop requests no new car. Like the second, it takes
+        // the lane's queue speed before handing it to SpeedControll.
         currentVehState = VehState.OnRedLightStopped3rd;     
         stoppedOnce = true;
         GetComponent<SpeedControll>().PlayHornOnQueue();
+        speed = GV.vr1speed;
         GetComponent<SpeedControll>().SetSpeed(speed);
         GV.VehRight1RedLightCount++;
-        speed = GV.vr1speed;
     }
 
     public void CheckIfFinallyStopped20() {

@@ -358,9 +358,9 @@ public class VehicleRight2 : MonoBehaviour {
 		currentVehState = VehState.OnRedLightStopped3rd;
 		stoppedOnce = true;
 		GetComponent<SpeedControll> ().PlayHornOnQueue ();
+		speed = GV.vr2speed;
 		GetComponent<SpeedControll> ().SetSpeed (speed);
 		GV.VehRight2RedLightCount++;
-		speed = GV.vr2speed;
 	}
 	
 	public void CheckIfFinallyStopped20() {

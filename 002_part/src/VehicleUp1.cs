@@ -305,11 +305,11 @@ public class VehicleUp1 : MonoBehaviour {
 		currentVehState = VehState.OnRedLightStopped3rd;
 		stoppedOnce = true;
 		GetComponent<SpeedControll>().PlayHornOnQueue();
-		// SetSpeed receives the speed as it was before the next line overwrites it with
-		// GV.v1speed. Swapping the two lines changes what SpeedControll gets.
+		// Takes the queue speed first, as the 2nd place does, so SpeedControll gets the speed
+		// the car moves off at.
+		speed = GV.v1speed;
 		GetComponent<SpeedControll>().SetSpeed(speed);
 		GV.VehUp1RedLightCount++;
-		speed = GV.v1speed;
 
 	}
 
