@@ -114,9 +114,7 @@ public class MenuCamera : MonoBehaviour
 			GetComponent<AudioListenerControll>().SetToYellow(Bsun);
 		}else if(button.name=="BPlay")
 		{
-			// Clearing isFirstStart makes every Play press show the tutorial again; only finishing
-			// it sets the flag back to 1.
-			PlayerPrefs.SetInt("isFirstStart",0);
+			// The tutorial shows until it has been finished once; finishing it sets isFirstStart to 1.
 			StartGame();
 		}else if(button.name=="MeteorButton"){
 			WaitRandomSeconds.instance.ClickMeteorButton();

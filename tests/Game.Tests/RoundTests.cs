@@ -23,5 +23,11 @@ public class RoundTests
 		Assert.Equal(new[] { 1, 1, 1, 1, 1, 1, 1, 1 }, new[] { gv.SpawnedUp1, gv.SpawnedUp2, gv.SpawnedDown1, gv.SpawnedDown2, gv.SpawnedLeft1, gv.SpawnedLeft2, gv.SpawnedRight1, gv.SpawnedRight2 });
 		Assert.True(Run.Find("train").activeSelf && Run.Find("train2").activeSelf);
 		Assert.Equal(0, Scene.exceptions);
+		// Once finished, the tutorial is not shown again: the next start goes straight to the round.
+		Run.Restart();
+		Run.Commands("click BPlay");
+		Assert.False(Run.Find("instr1").activeSelf);
+		Run.Commands("wait 1.5");
+		Assert.True(Run.Find("BPause").activeSelf);
 	}
 }
