@@ -10,7 +10,8 @@ public class FacebookOpen : MonoBehaviour {
 			int gatheredPoint = PlayerPrefs.GetInt("GatheredPoints");
 			PlayerPrefs.SetInt("GatheredPoints", gatheredPoint + 500);
 			PlayerPrefs.SetInt("500FBPoints", 1);
-			GameObject.Find("LikeUs").SetActive(true);
+			if(GameObject.Find("LikeUs") != null)
+				GameObject.Find("LikeUs").SetActive(true);
 			// Shows the stored total, which already holds the 500.
 			AudioListenerControll.instance.SetScoreFont(PlayerPrefs.GetInt("GatheredPoints"));
 		}

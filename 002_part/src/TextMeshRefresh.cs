@@ -85,6 +85,8 @@ public class TextMeshRefresh : MonoBehaviour {
                 // 0.
                 TramsDigits[1].SetFontMaterial(Convert.ToInt32(text.Substring(1, 1)));
                 TramsDigits[1].gameObject.renderer.enabled = true;
+                TramsDigits[2].gameObject.renderer.enabled = false;
+                TramsDigits[3].gameObject.renderer.enabled = false;
 
                 TramsDigits[0].SetFontMaterial(Convert.ToInt32(text.Substring(0, 1)));
             }
@@ -92,10 +94,10 @@ public class TextMeshRefresh : MonoBehaviour {
             else
                 if (text.Length == 3)
                 {
-                    // Slot 3 is not hidden here, so a drop from four digits to three may leave it
-                    // showing its old digit.
+                    // Slot 3 is hidden, so a drop from four digits to three leaves no old digit.
                     TramsDigits[1].gameObject.renderer.enabled = true;
                     TramsDigits[2].gameObject.renderer.enabled = true;
+                    TramsDigits[3].gameObject.renderer.enabled = false;
 
                     TramsDigits[2].SetFontMaterial(Convert.ToInt32(text.Substring(2, 1)));
                     TramsDigits[1].SetFontMaterial(Convert.ToInt32(text.Substring(1, 1)));
@@ -156,6 +158,8 @@ public class TextMeshRefresh : MonoBehaviour {
 				// For example, 58 puts 5 in slot 0 and 8 in slot 1.
 				CarsDigits[1].SetFontMaterial(Convert.ToInt32(text.Substring(1, 1)));
 				CarsDigits[1].gameObject.renderer.enabled = true;
+				CarsDigits[2].gameObject.renderer.enabled = false;
+				CarsDigits[3].gameObject.renderer.enabled = false;
 
                 CarsDigits[0].SetFontMaterial(Convert.ToInt32(text.Substring(0, 1)));
 			}
@@ -163,10 +167,10 @@ public class TextMeshRefresh : MonoBehaviour {
 			else
 				if (text.Length == 3)
 				{
-					// Slot 3 is left as it was, so coming down from four digits it may still show
-					// its old digit.
+					// Slot 3 is hidden, so coming down from four digits shows no old digit.
 					CarsDigits[1].gameObject.renderer.enabled = true;
 					CarsDigits[2].gameObject.renderer.enabled = true;
+					CarsDigits[3].gameObject.renderer.enabled = false;
 
                     CarsDigits[2].SetFontMaterial(Convert.ToInt32(text.Substring(2, 1)));
 					CarsDigits[1].SetFontMaterial(Convert.ToInt32(text.Substring(1, 1)));

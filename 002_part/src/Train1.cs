@@ -59,8 +59,8 @@ public class Train1 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Does nothing once a resume has been requested. A train already at or past z -22 cannot stop
-	/// before the crossing, so it keeps going.
+	/// Does nothing once a resume has been requested. A train past z -22 cannot stop before the
+	/// crossing, so it keeps going; one resting at -22 stays there.
 	/// </summary>
 	public void StartSlowing () {
 
@@ -68,7 +68,7 @@ public class Train1 : MonoBehaviour {
 
 
 
-		if (this.transform.position.z >= -22) {
+		if (this.transform.position.z > -22) {
 			MovingUpContinue ();
 		} else {
 			DecreaseSpeed ();

@@ -51,14 +51,14 @@ public class Train2 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Does nothing after a resume. A train already at or past z 22 in its direction of travel
-	/// keeps going.
+	/// Does nothing after a resume. A train past z 22 in its direction of travel keeps going; one
+	/// resting at 22 stays there.
 	/// </summary>
 	public void StartSlowing () {
 
 		if (continuemoving) return;
 
-		if (this.transform.position.z <= 22) {
+		if (this.transform.position.z < 22) {
 			MovingUpContinue ();
 		} else {
 			DecreaseSpeed ();

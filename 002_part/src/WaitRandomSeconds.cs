@@ -288,6 +288,9 @@ public class WaitRandomSeconds : MonoBehaviour {
 		// stays null, and the fade-out checks for that.
 		if(PlayerPrefs.GetInt("TrSoundOff") == 0){
 			GameObject temp = (GameObject)Object.Instantiate(Resources.Load("TsunamiSFX"));
+			// A tsunami started before the last one ended drops that one's sound, which only this
+			// reference could fade out and destroy.
+			if(TsunamiSfx != null) Object.Destroy(TsunamiSfx);
 			TsunamiSfx = temp;
 			TsunamiSfx.audio.volume = 0;
 			StartCoroutine("FTFadeInCor");
