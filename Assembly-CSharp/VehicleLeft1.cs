@@ -676,9 +676,9 @@ public class VehicleLeft1 : MonoBehaviour
 		args.Add ("x", 0f);
 		args.Add ("y", 0.4561939f);
 		args.Add ("z", -0.04901218f);
-		args.Add ("looktarget", new UnityEngine.Vector3 ((float)(0f),
-			(float)(0.4561939f),
-			(float)(2.955774f)));
+		args.Add ("looktarget", new Vector3 (0f,
+			0.4561939f,
+			2.955774f));
 			
 		args.Add ("speed", speed);
 		args.Add ("easetype", iTween.EaseType.easeOutSine);
@@ -897,20 +897,20 @@ public class VehicleLeft1 : MonoBehaviour
 		args.Add ("speed", speed);
 		args.Add ("movetopath", true);
 		args.Add ("lookahead", 0.01f);
-		UnityEngine.Vector3[] Loc = new UnityEngine.Vector3[4];
-		Loc [0] = new UnityEngine.Vector3 ((float)(6.009407f),
-			(float)(0.4561939f),
-			(float)(-0.1050574f));
-		Loc [1] = new UnityEngine.Vector3 ((float)(-3.689379f),
-			(float)(0.4561939f),
-			(float)(-2.687104f));
+		Vector3[] Loc = new Vector3[4];
+		Loc [0] = new Vector3 (6.009407f,
+			0.4561939f,
+			-0.1050574f);
+		Loc [1] = new Vector3 (-3.689379f,
+			0.4561939f,
+			-2.687104f);
 			
-		Loc [2] = new UnityEngine.Vector3 ((float)(-4.829149f),
-			(float)(0.4561939f),
-			(float)(-14.85258f));
-		Loc [3] = new UnityEngine.Vector3 ((float)(-4.829149f),
-			(float)(0.4561939f),
-			(float)(-26.19745f));
+		Loc [2] = new Vector3 (-4.829149f,
+			0.4561939f,
+			-14.85258f);
+		Loc [3] = new Vector3 (-4.829149f,
+			0.4561939f,
+			-26.19745f);
 
 		args.Add ("path", Loc);
 		args.Add ("easetype", iTween.EaseType.easeOutCubic);
