@@ -53,7 +53,6 @@ public class GameCenter : MonoBehaviour {
 			if (scores.Length > 0) {
 				
            		Debug.Log("Got " + scores.Length + " scores");
-				string myScores = "Leaderboard:\n";
 				if( scores.Length <= 10 ){
 					locaLscores = new string[scores.Length];	
 				}else{

@@ -8,8 +8,7 @@ public class GameOverColliderClick : MonoBehaviour {
 	/// </summary>
 	void OnMouseDown () {
 		
-		SpawnManager instance = GameObject.Find ("SpawnManager").GetComponent(typeof(SpawnManager)) as SpawnManager;
-		instance.clicktorestart();
+		GameObject.Find ("SpawnManager").GetComponent<SpawnManager>().clicktorestart();
 
 	}
 	

@@ -238,8 +238,7 @@ public class MenuCamera : MonoBehaviour
 		WaitRandomSeconds.instance.ReStartSemaphors();
 		
 		PauseButtons.SetActiveRecursively(false);
-		SpawnManager GScript = GameObject.Find("SpawnManager").GetComponent(typeof(SpawnManager)) as SpawnManager;
-		GScript.BackToMainMenu();
+		GameObject.Find("SpawnManager").GetComponent<SpawnManager>().BackToMainMenu();
 	}
 	
 	

@@ -12,7 +12,7 @@ public class SpawnManager : MonoBehaviour
 	public GameObject VehTrainDown;
 	public GameObject VehTrainUp;
 	private Vector3 rotateV3 = new Vector3(0f, 0.25f, 0f);
-	private SpawnManager.GameStats currentGameState;
+	private GameStats currentGameState;
 	public GameObject center;
 	public GameObject HighScoreCounter;
 	public GameObject boxes;
@@ -122,8 +122,8 @@ public class SpawnManager : MonoBehaviour
 	/// </summary>
 	private void Setup()
 	{
-		this.GV.SpawnManager = base.gameObject;
-		this.currentGameState = SpawnManager.GameStats.RotateMenu;
+		this.GV.SpawnManager = gameObject;
+		this.currentGameState = GameStats.RotateMenu;
 	}
 	/// <summary>
 	/// Starts a round from the menu. The view is set square with eulerAngles zero and the spin
@@ -134,7 +134,7 @@ public class SpawnManager : MonoBehaviour
 		WaitRandomSeconds.instance.SetGamePlayeStarted("true");
 		this.HighScoreCounter.GetComponent<HighScoreCounter>().ResetHScoreSystemAfterStart();
                 WaitRandomSeconds.instance.SetGameOverFalse();
-        this.currentGameState = SpawnManager.GameStats.None;
+        this.currentGameState = GameStats.None;
         this.center.transform.eulerAngles = Vector3.zero;
 		// The car and the train speed-up loops each get their percentage and loop time.
 		WaitRandomSeconds.instance.SetPercentage(this.GV.CarsIncreasePercentage);
@@ -306,8 +306,7 @@ public class SpawnManager : MonoBehaviour
 	private void CreateOtherUp2()
 	{
 		// Values 0 to 4, one for each case below, so no value falls through the switch.
-		int num = UnityEngine.Random.Range(0, 5);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 5))
 		{
 		case 0:
 			this.CreateUp2Classic();
@@ -419,8 +418,7 @@ public class SpawnManager : MonoBehaviour
 	}
 	private void CreateOtherUp1()
 	{
-		int num = UnityEngine.Random.Range(0, 5);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 5))
 		{
 		case 0:
 			this.CreateUp1Classic();
@@ -519,8 +517,7 @@ public class SpawnManager : MonoBehaviour
 	}
 	private void CreateOtherDown1()
 	{
-		int num = UnityEngine.Random.Range(0, 5);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 5))
 		{
 		case 0:
 			this.CreateDown1Classic();
@@ -619,8 +616,7 @@ public class SpawnManager : MonoBehaviour
 	}
 	private void CreateOtherDown2()
 	{
-		int num = UnityEngine.Random.Range(0, 5);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 5))
 		{
 		case 0:
 			this.CreateDown2Classic();
@@ -719,8 +715,7 @@ public class SpawnManager : MonoBehaviour
 	}
 	private void CreateOtherRight1()
 	{
-		int num = UnityEngine.Random.Range(0, 5);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 5))
 		{
 		case 0:
 			this.CreateRight1Classic();
@@ -821,8 +816,7 @@ public class SpawnManager : MonoBehaviour
 	}
 	private void CreateOtherRight2()
 	{
-		int num = UnityEngine.Random.Range(0, 5);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 5))
 		{
 		case 0:
 			this.CreateRight2Classic();
@@ -921,8 +915,7 @@ public class SpawnManager : MonoBehaviour
 	}
 	private void CreateOtherLeft1()
 	{
-		int num = UnityEngine.Random.Range(0, 5);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 5))
 		{
 		case 0:
 			this.CreateLeft1Classic();
@@ -1023,8 +1016,7 @@ public class SpawnManager : MonoBehaviour
 	}
 	private void CreateOtherLeft2()
 	{
-		int num = UnityEngine.Random.Range(0, 5);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 5))
 		{
 		case 0:
 			this.CreateLeft2Classic();
@@ -1141,7 +1133,7 @@ public class SpawnManager : MonoBehaviour
 		{
 			Color color = GUI.color;
 			GUI.color = this.colorLerp;
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.WhiteTexture);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.WhiteTexture);
 			GUI.color = color;
 			// Returning here means only one overlay is drawn per OnGUI call even when both fades
 			// are flagged.
@@ -1151,7 +1143,7 @@ public class SpawnManager : MonoBehaviour
 		{
 			Color color2 = GUI.color;
 			GUI.color = this.colorLerp;
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.WhiteTexture);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.WhiteTexture);
 			GUI.color = color2;
 		}
 	}
@@ -1195,7 +1187,7 @@ public class SpawnManager : MonoBehaviour
 		// Rotation is per frame, not per second, so the menu spins faster at higher frame rates
 		// and with Time.timeScale changes it does not speed up; 0.25 degrees a frame is 15 degrees
 		// a second at 60 fps.
-		if (this.currentGameState == SpawnManager.GameStats.RotateMenu)
+		if (this.currentGameState == GameStats.RotateMenu)
 		{
 			this.center.transform.Rotate(this.rotateV3);
 		}

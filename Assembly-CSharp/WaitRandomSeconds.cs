@@ -841,7 +841,6 @@ public class WaitRandomSeconds : MonoBehaviour {
 	
 	IEnumerator CarSpeedIncrease(){
 		int score = 0;
-		MenuCamera TempFSM = GameObject.Find("MenuCamera").GetComponent<MenuCamera>();
 		// The loop never ends by itself. It is stopped by name in SetTimeLoop and RestartGame.
 		while(true){
 			score = GV.AmountCars + GV.AmountTrams;
@@ -866,7 +865,6 @@ public class WaitRandomSeconds : MonoBehaviour {
 	}
 	
 	IEnumerator TrainSpeedIncrease(){
-		MenuCamera TempFSM = GameObject.Find("MenuCamera").GetComponent<MenuCamera>();
 		int score = 0;
 		while(true){
 			score = GV.AmountCars + GV.AmountTrams;
