@@ -23,7 +23,7 @@ public class AudioListenerControll : MonoBehaviour {
 	GameObject TsunamiAnim;
 	GameObject MeteorAnim;
 	GameObject PointsDAnim;
-	GameObject PintsIAnim;
+	GameObject PointsIAnim;
 	
 	IEnumerator HideButtonIfAlreadyLoggedIn() {
 		while (true){
@@ -79,7 +79,7 @@ public class AudioListenerControll : MonoBehaviour {
 		TsunamiAnim = GameObject.Find("IncreaseT");
 		MeteorAnim = GameObject.Find("IncreaseM");
 		PointsDAnim = GameObject.Find("DecreaseP");
-		PintsIAnim = GameObject.Find("IncreaseP");
+		PointsIAnim = GameObject.Find("IncreaseP");
 		
 		// Exposes this component through the static instance for other scripts.
 		instance = (AudioListenerControll) gameObject.GetComponent(typeof(AudioListenerControll));
@@ -254,25 +254,25 @@ public class AudioListenerControll : MonoBehaviour {
 	/// </summary>
 	IEnumerator IncreasePointsCor() {
 		
-		PintsIAnim.transform.localPosition = new Vector3(25.7075f, 16.80153f, 6.027911f);
+		PointsIAnim.transform.localPosition = new Vector3(25.7075f, 16.80153f, 6.027911f);
 		
 		
-		iTween.ScaleTo(PintsIAnim, Vector3.one, 0.5f);
+		iTween.ScaleTo(PointsIAnim, Vector3.one, 0.5f);
 		
 		yield return new WaitForSeconds(0.5f);
 	
 		
-		iTween.MoveTo2(PintsIAnim, new Vector3(25.7075f, 26.14399f, 6.027911f), 1);
+		iTween.MoveTo2(PointsIAnim, new Vector3(25.7075f, 26.14399f, 6.027911f), 1);
 		
 		
-		iTween.ScaleTo(PintsIAnim, Vector3.zero, 1);
+		iTween.ScaleTo(PointsIAnim, Vector3.zero, 1);
 		
 		
 		yield return new WaitForSeconds(1.1f);
 		
 		SetShopPointsValue();
 		
-		PintsIAnim.transform.localPosition = new Vector3(25.7075f, 16.80153f, 6.027911f);
+		PointsIAnim.transform.localPosition = new Vector3(25.7075f, 16.80153f, 6.027911f);
 		
 	}
 	

@@ -255,11 +255,11 @@ public class CreateFireTruck : MonoBehaviour {
 		(GameObject.Find("FTEdgeDown2").GetComponent( typeof( FireTruckEdgeLight ) ) as FireTruckEdgeLight).StartFlashing();
 		yield return new WaitForSeconds(Random.Range(10f, 15f));
 		
-		GameObject[] VehUp1s;
-		VehUp1s = GameObject.FindGameObjectsWithTag ("VD2");
+		GameObject[] VehDown2s;
+		VehDown2s = GameObject.FindGameObjectsWithTag ("VD2");
 		
-		for (int i = 0; i < VehUp1s.Length; i++) {
-			VehUp1s[i].rigidbody.isKinematic = false;
+		for (int i = 0; i < VehDown2s.Length; i++) {
+			VehDown2s[i].rigidbody.isKinematic = false;
 		}
 	
 		// Down lanes enter from the far end at z 80.48, opposite the up lanes at z -43.74.
@@ -283,11 +283,11 @@ public class CreateFireTruck : MonoBehaviour {
 		(GameObject.Find("FTEdgeDown1").GetComponent( typeof( FireTruckEdgeLight ) ) as FireTruckEdgeLight).StartFlashing();
 		yield return new WaitForSeconds(Random.Range(10f, 15f));
 		
-		GameObject[] VehUp1s;
-		VehUp1s = GameObject.FindGameObjectsWithTag ("VD1");
+		GameObject[] VehDown1s;
+		VehDown1s = GameObject.FindGameObjectsWithTag ("VD1");
 		
-		for (int i = 0; i < VehUp1s.Length; i++) {
-			VehUp1s[i].rigidbody.isKinematic = false;
+		for (int i = 0; i < VehDown1s.Length; i++) {
+			VehDown1s[i].rigidbody.isKinematic = false;
 		}
 	
 		FTD1GO.transform.position = new Vector3 (-5.0f, 0.4561939f,  80.48441f);
@@ -310,11 +310,11 @@ public class CreateFireTruck : MonoBehaviour {
 		(GameObject.Find("FTEdgeLeft2").GetComponent( typeof( FireTruckEdgeLight ) ) as FireTruckEdgeLight).StartFlashing();
 		yield return new WaitForSeconds(Random.Range(10f, 15f));
 		
-		GameObject[] VehUp1s;
-		VehUp1s = GameObject.FindGameObjectsWithTag ("VL2");
+		GameObject[] VehLeft2s;
+		VehLeft2s = GameObject.FindGameObjectsWithTag ("VL2");
 		
-		for (int i = 0; i < VehUp1s.Length; i++) {
-			VehUp1s[i].rigidbody.isKinematic = false;
+		for (int i = 0; i < VehLeft2s.Length; i++) {
+			VehLeft2s[i].rigidbody.isKinematic = false;
 		}
 	
 		// Left lanes enter from x 70 and right lanes from x -70.
@@ -338,11 +338,11 @@ public class CreateFireTruck : MonoBehaviour {
 		(GameObject.Find("FTEdgeLeft1").GetComponent( typeof( FireTruckEdgeLight ) ) as FireTruckEdgeLight).StartFlashing();
 		yield return new WaitForSeconds(Random.Range(10f, 15f));
 		
-		GameObject[] VehUp1s;
-		VehUp1s = GameObject.FindGameObjectsWithTag ("VL1");
+		GameObject[] VehLeft1s;
+		VehLeft1s = GameObject.FindGameObjectsWithTag ("VL1");
 		
-		for (int i = 0; i < VehUp1s.Length; i++) {
-			VehUp1s[i].rigidbody.isKinematic = false;
+		for (int i = 0; i < VehLeft1s.Length; i++) {
+			VehLeft1s[i].rigidbody.isKinematic = false;
 		}
 
 		FTL1GO.transform.position = new Vector3 (70.0f, 0.4561939f,  1.151317f);
@@ -368,11 +368,11 @@ public class CreateFireTruck : MonoBehaviour {
 		(GameObject.Find("FTEdgeRight2").GetComponent( typeof( FireTruckEdgeLight ) ) as FireTruckEdgeLight).StartFlashing();
 		yield return new WaitForSeconds(Random.Range(10f, 15f));
 		
-		GameObject[] VehUp1s;
-		VehUp1s = GameObject.FindGameObjectsWithTag ("VR2");
+		GameObject[] VehRight2s;
+		VehRight2s = GameObject.FindGameObjectsWithTag ("VR2");
 		
-		for (int i = 0; i < VehUp1s.Length; i++) {
-			VehUp1s[i].rigidbody.isKinematic = false;
+		for (int i = 0; i < VehRight2s.Length; i++) {
+			VehRight2s[i].rigidbody.isKinematic = false;
 		}
 
 		FTR1GO.transform.position = new Vector3 (-70.0f, 0.4561939f,  -1.228867f);
@@ -395,11 +395,11 @@ public class CreateFireTruck : MonoBehaviour {
 		(GameObject.Find("FTEdgeRight1").GetComponent( typeof( FireTruckEdgeLight ) ) as FireTruckEdgeLight).StartFlashing();
 		yield return new WaitForSeconds(Random.Range(10f, 15f));
 		
-		GameObject[] VehUp1s;
-		VehUp1s = GameObject.FindGameObjectsWithTag ("VR1");
+		GameObject[] VehRight1s;
+		VehRight1s = GameObject.FindGameObjectsWithTag ("VR1");
 		
-		for (int i = 0; i < VehUp1s.Length; i++) {
-			VehUp1s[i].rigidbody.isKinematic = false;
+		for (int i = 0; i < VehRight1s.Length; i++) {
+			VehRight1s[i].rigidbody.isKinematic = false;
 		}
 
 		FTR2GO.transform.position = new Vector3 (-70.0f, 0.4561939f,  -4.493362f);

@@ -44,7 +44,7 @@ public class GameCenter : MonoBehaviour {
 
 	public void ShowLeaderBoard () {
 		
-		string[] locaLscores = new string[0];
+		string[] localScores = new string[0];
 
 		// LoadScores returns through a callback, so the texts are filled there, once the scores have
 		// arrived. At most the first ten scores are kept.
@@ -54,27 +54,27 @@ public class GameCenter : MonoBehaviour {
 				
            		Debug.Log("Got " + scores.Length + " scores");
 				if( scores.Length <= 10 ){
-					locaLscores = new string[scores.Length];	
+					localScores = new string[scores.Length];	
 				}else{
-					locaLscores = new string[10];	
+					localScores = new string[10];	
 				}
-				for( int s = 0; s < locaLscores.Length; s++){
+				for( int s = 0; s < localScores.Length; s++){
 					
-					locaLscores[s] = scores[s].formattedValue;
-					Debug.Log(locaLscores[s]);		
+					localScores[s] = scores[s].formattedValue;
+					Debug.Log(localScores[s]);		
 					
 				}
 
 			}else{
 				
-				locaLscores = new string[0];	
+				localScores = new string[0];	
 				Debug.Log("No scores loaded");
 				
 			}
 			
-			for( int s = 0; s < locaLscores.Length; s++){
+			for( int s = 0; s < localScores.Length; s++){
 				// Needs text objects HS1 to HS10 in the scene.
-				GameObject.Find ("HS" + (s + 1).ToString ()).GetComponent<TextMesh> ().text = "" + (s + 1) + " - " + locaLscores[s] + "";
+				GameObject.Find ("HS" + (s + 1).ToString ()).GetComponent<TextMesh> ().text = "" + (s + 1) + " - " + localScores[s] + "";
 			}
 			
 		});

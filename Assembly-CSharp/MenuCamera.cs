@@ -119,7 +119,7 @@ public class MenuCamera : MonoBehaviour
 		}else if(button.name=="MeteorButton"){
 			WaitRandomSeconds.instance.ClickMeteorButton();
 		}else if(button.name=="TsunamiButton"){
-			WaitRandomSeconds.instance.ClickTsunemiButton();
+			WaitRandomSeconds.instance.ClickTsunamiButton();
 		}else if(button.name=="BuyMeteor"){
 			AudioListenerControll.instance.BuyMeteor();
 		}else if(button.name=="BuyTsunami"){

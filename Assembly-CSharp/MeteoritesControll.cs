@@ -21,8 +21,8 @@ public class MeteoritesControll : MonoBehaviour {
 			Vector3 spot = new Vector3(Random.Range(-20f, 20f), 15f, Random.Range(-20f, 20f));
 			GameObject[] cars = GameObject.FindGameObjectsWithTag("ReadyForTsunami");
 			if(cars.Length > 0){
-				Vector3 car = cars[Random.Range(0, cars.Length)].transform.position;
-				spot = new Vector3(car.x, 15f, car.z);
+				Vector3 carPosition = cars[Random.Range(0, cars.Length)].transform.position;
+				spot = new Vector3(carPosition.x, 15f, carPosition.z);
 			}
 			GameObject meteor = new GameObject("Meteorite");
 			meteor.tag = "Push";

@@ -31,7 +31,7 @@ public class SpawnManager : MonoBehaviour
 	public GameObject BPause;
 	public GameObject MainButtons;
 	public GameObject Up2OK;
-	private GameObject Vehup2p;
+	private GameObject VehUp2p;
 	private GameObject ActualCarGraphic;
 	public GameObject Up1OK;
 	private GameObject VehUp1p;
@@ -292,7 +292,7 @@ public class SpawnManager : MonoBehaviour
 	public void ChooseUP2b()
 	{
 		this.GV.SpawnedUp2++;
-		this.Vehup2p = this.Up2OK;
+		this.VehUp2p = this.Up2OK;
 		this.GV.VehUp2 = this.Up2OK;
 		this.GV.VehUp2.SetActive(true);
 		// Random.Range with int bounds excludes the maximum, so this is 0 or 1, a 50% split.

@@ -210,7 +210,7 @@ IEnumerator TFFadeOutCor()
 		return speed;
 	}
 
-	public void SetCreatedNext(bool sp){
+	public void SetCreatedNext(bool created){
 }
 
 	public bool GetCreatedNext() {
@@ -785,7 +785,7 @@ public void PlayHornOnQueue()
 	/// Lifetimes: crash sound 5 s, explosion 3 s, smoke 15 s. Smoke stops emitting after 0.5 s so
 	/// the particles already out can drift away before removal.
 	/// </summary>
-	IEnumerator Explode(Vector3 col)
+	IEnumerator Explode(Vector3 point)
     {
 			if(PlayerPrefs.GetInt("TrSoundOff") == 0)
 		{
@@ -795,8 +795,8 @@ public void PlayHornOnQueue()
 		
 		GameObject explosion =  (GameObject)Instantiate(Resources.Load("explosion"));
 		GameObject smoke =  (GameObject)Instantiate(Resources.Load("Fluffy Smoke Large"));
-		explosion.transform.position = col;
-		smoke.transform.position = col;
+		explosion.transform.position = point;
+		smoke.transform.position = point;
 		Destroy(explosion, 3);
 		Destroy(smoke, 15);
 		yield return new WaitForSeconds(0.5f);

@@ -156,7 +156,7 @@ public class WaitRandomSeconds : MonoBehaviour {
 		GameObject.Find("PauseButtons").SetActive(false);
 	}
 	
-	public void ClickTsunemiButton()
+	public void ClickTsunamiButton()
 	{
 		// The wave is placed at its start point and allowed to move before it is shown.
 		TsunamiMovement.instance.gameObject.transform.position = new Vector3(302.1349f, 3.230042f, -249.7839f);
