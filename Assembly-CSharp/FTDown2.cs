@@ -252,7 +252,7 @@ public class FTDown2 : MonoBehaviour {
 		speed=GV.vd2speed;		
 		this.GetComponent<SpeedControll>().SetSpeed(speed);
 		// Each car stopping at red adds to the count and, for first and second place, spawns the
-		// next vehicle once; SetCreatedNext(true) marks that it has done so.
+		// next vehicle once; CreateNewVD2 latches createdNext, so it asks once.
 		GV.VehDown2RedLightCount++;
 		this.GetComponent<SpeedControll>().CreateNewVD2();
 		this.GetComponent<SpeedControll>().SetCreatedNext(true);

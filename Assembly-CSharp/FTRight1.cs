@@ -286,8 +286,8 @@ public class FTRight1 : MonoBehaviour {
     speed = GV.vr2speed;
     GetComponent<SpeedControll>().SetSpeed(speed);
 
-    // Counts the stop and spawns the next car. SetCreatedNext keeps that from happening twice for
-    // this car.
+    // Counts the stop and spawns the next car. CreateNewVR2 latches createdNext, so that does not
+    // happen twice for this car.
     GV.VehRight2RedLightCount++;
     GetComponent<SpeedControll>().CreateNewVR2();
     GetComponent<SpeedControll>().SetCreatedNext(true);

@@ -602,8 +602,8 @@ public class FTUp1 : MonoBehaviour {
         // Counts one red-light stop for this lane. The first, second and third queue places each
         // add one.
         GV.VehUp1RedLightCount++;
-		// The next car is spawned only once this one has stopped. SetCreatedNext records that a
-		// spawn was made.
+		// The next car is spawned only once this one has stopped; CreateNewV1 latches createdNext, so
+		// it asks once.
 		GetComponent<SpeedControll>().CreateNewV1();
         GetComponent<SpeedControll>().SetCreatedNext(true);
     }
