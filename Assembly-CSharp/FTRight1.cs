@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Car for one approach lane, driven entirely by chained iTween moves. Each move's "oncomplete"

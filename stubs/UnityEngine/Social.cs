@@ -76,9 +76,3 @@ namespace UnityEngine
 		public static void Clear() { boards.Clear(); }
 	}
 }
-
-namespace UnityEngine.SceneManagement
-{
-	// Nothing from this namespace is called; a type is needed for it to exist.
-	sealed class SceneManagementNamespace { }
-}
